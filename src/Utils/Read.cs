@@ -5,7 +5,6 @@ using System.Xml;
 using System.Windows.Forms;
 using MinoTia.Utilities;
 using MinoTia.DocumentManagement;
-using MinoTia.HL7;
 using MinoTia.DocumentManagement.DataTypes;
 using MinoTia.HL7.ITS.ADT;
 using DocumentManagement.XForms.Utils.InfoPacient;
