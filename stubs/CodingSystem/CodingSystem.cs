@@ -63,15 +63,15 @@ namespace CodingSystem
         {
             string text = param.MatchText ?? "";
             List<string> values = new List<string>(text.Split(','));
-            List<CD> found = Concepts(param.VocabularyDomain).FindAll(concept =>
-            {
-                string value = param.MatchProperty == MatchProperty.Code ? concept.code : concept.displayName;
-                if (text.Trim() == "")
-                    return true;
-                if (param.MatchAlgorithm == MatchAlgorithm.StartWith)
-                    return value.StartsWith(text, StringComparison.OrdinalIgnoreCase);
-                return values.Contains(value);
-            });
+            List<CD> found = Concepts(param.VocabularyDomain);
+            if (text.Trim() != "")
+                found = found.FindAll(concept =>
+                {
+                    string value = param.MatchProperty == MatchProperty.Code ? concept.code : concept.displayName;
+                    if (param.MatchAlgorithm == MatchAlgorithm.StartWith)
+                        return value.StartsWith(text, StringComparison.OrdinalIgnoreCase);
+                    return values.Contains(value);
+                });
             return found.GetRange(0, Math.Min(param.MaxSelectedCodes, found.Count));
         }
     }
