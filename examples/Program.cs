@@ -11,7 +11,7 @@ internal static class Program
     private static void Main(string[] args)
     {
         ITemplate template = Read.ReadInITemplate(args[0]);
-        Console.WriteLine(Encoding.ASCII.GetString(Read.ReadIFileFormITemplate(template).Data));
+        Console.WriteLine(Encoding.UTF8.GetString(Read.ReadIFileFormITemplate(template).Data));
         Read.SerializePatientInfoModel(Read.ReadPatientModelFormITemplate(template)).Save(Console.Out);
         Console.WriteLine();
 

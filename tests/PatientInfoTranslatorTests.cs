@@ -74,5 +74,20 @@ namespace DocumentManagement.XForms.Utils.Tests
             Assert.Null(model.EpisodeOfCare.EpisodeID);
             Assert.Null(model.Alergies);
         }
+
+        [Fact]
+        public void AFirstAddressLeftNullKeepsThePatient()
+        {
+            Encounter encounter = EncounterOf("E1", "Cardiology", "Ionescu");
+            encounter.subject.patient.addr[0] = null;
+            System.Windows.Forms.Timer message = Dialog.Answer("OK");
+            PatientInfoModel model = new PatientInfoTranslator().DmContextToPatientInfoModel(new DMContext { Encounter = encounter });
+            Assert.True(message.Enabled);
+            message.Stop();
+
+            Assert.Equal("Ionescu", model.PatientInfo.FamilyName);
+            Assert.Equal("", model.PatientInfo.Adress1);
+            Assert.Equal("", model.PatientInfo.Town.name);
+        }
     }
 }

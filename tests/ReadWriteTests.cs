@@ -28,7 +28,7 @@ namespace DocumentManagement.XForms.Utils.Tests
             XmlDocument doc = Read.ReadFileInXml("Form");
 
             Assert.Equal("proforma", doc.DocumentElement.Name);
-            Assert.Equal(doc.InnerXml, Encoding.ASCII.GetString(bytes));
+            Assert.Equal(doc.InnerXml, Encoding.UTF8.GetString(bytes));
         }
 
         [Fact]
@@ -43,7 +43,7 @@ namespace DocumentManagement.XForms.Utils.Tests
             CV typeCode = (CV)form.Properties["typeCode"];
             Assert.Equal("CORRESPONDENCE", typeCode.code);
             Assert.Equal("SOFTINFO", typeCode.codeSystem);
-            Assert.Contains("<document>", Encoding.ASCII.GetString(form.Data));
+            Assert.Contains("<document><form title=\"Consultație\">", Encoding.UTF8.GetString(form.Data));
         }
 
         [Fact]
@@ -56,6 +56,7 @@ namespace DocumentManagement.XForms.Utils.Tests
             Assert.Equal("XFORMTEMPLATE", chosen.ClassCode);
             Assert.Equal(Proforma, byPath.Name);
             Assert.Equal(chosen.Data, byPath.Data);
+            Assert.Contains("Consultație", Encoding.UTF8.GetString(chosen.Data));
         }
 
         [Fact]
@@ -87,8 +88,8 @@ namespace DocumentManagement.XForms.Utils.Tests
 
             Assert.Equal("XFORM", document.ClassCode);
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml(Encoding.ASCII.GetString(document.Data));
-            Assert.Equal("Consultation", doc.SelectSingleNode("/document/form/@title").Value);
+            doc.LoadXml(Encoding.UTF8.GetString(document.Data));
+            Assert.Equal("Consultație", doc.SelectSingleNode("/document/form/@title").Value);
         }
 
         [Fact]

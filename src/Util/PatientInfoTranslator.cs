@@ -150,11 +150,11 @@ namespace DocumentManagement.XForms.Utils.Util
                     patient.PatientInfo.Adress1 = epidsodeOfcare.subject.patient.addr[0] == null ? "" : epidsodeOfcare.subject.patient.addr[0].text;
                     patient.PatientInfo.Adress2 = epidsodeOfcare.subject.patient.addr.Count < 2 ? "" : epidsodeOfcare.subject.patient.addr[1].text;
                     patient.PatientInfo.Adress3 = epidsodeOfcare.subject.patient.addr.Count < 3 ? "" : epidsodeOfcare.subject.patient.addr[2].text;
-                    if(epidsodeOfcare.subject.patient.addr[0].country != null)
+                    if(epidsodeOfcare.subject.patient.addr[0] != null && epidsodeOfcare.subject.patient.addr[0].country != null)
                     {
                         patient.PatientInfo.Country.name = epidsodeOfcare.subject.patient.addr[0].country.ToString();
                     }
-                    if (epidsodeOfcare.subject.patient.addr[0].city != null)
+                    if (epidsodeOfcare.subject.patient.addr[0] != null && epidsodeOfcare.subject.patient.addr[0].city != null)
                     {
                         patient.PatientInfo.Town.name = epidsodeOfcare.subject.patient.addr[0].city.ToString();
                     }

@@ -57,23 +57,22 @@ namespace DocumentManagement.XForms.Utils.Utils
                 try
                 {
                     XmlDocument doc = new XmlDocument();
-                    XmlTextReader reader = new XmlTextReader(fileName);
-                    // A null resolver stops the reader from fetching external DTDs or entities
-                    // while the file is loaded.
-                    reader.XmlResolver = null;
-                    // This advances the reader one node before Load, so Load starts from the
-                    // reader's current position.
-                    reader.Read();
-                    doc.Load(reader);
-                    reader.Close();
+                    using (XmlTextReader reader = new XmlTextReader(fileName))
+                    {
+                        // A null resolver stops the reader from fetching external DTDs or entities
+                        // while the file is loaded.
+                        reader.XmlResolver = null;
+                        // This advances the reader one node before Load, so Load starts from the
+                        // reader's current position.
+                        reader.Read();
+                        doc.Load(reader);
+                    }
 
                     // This buffer is replaced by GetBytes below; its size only matches when every
                     // character is a single byte.
                     byte[] data = new byte[doc.InnerXml.Length];
 
-                    // ASCIIEncoding turns every character above 127 into '?', so accented text
-                    // does not survive this round trip.
-                    ASCIIEncoding encoding = new ASCIIEncoding();
+                    UTF8Encoding encoding = new UTF8Encoding();
 
                     data = encoding.GetBytes(doc.InnerXml);
                     return data;
@@ -119,11 +118,12 @@ namespace DocumentManagement.XForms.Utils.Utils
                 try
                 {
                     XmlDocument doc = new XmlDocument();
-                    XmlTextReader reader = new XmlTextReader(fileName);
-                    reader.XmlResolver = null;
-                    reader.Read();
-                    doc.Load(reader);
-                    reader.Close();
+                    using (XmlTextReader reader = new XmlTextReader(fileName))
+                    {
+                        reader.XmlResolver = null;
+                        reader.Read();
+                        doc.Load(reader);
+                    }
 
                     return doc;
                 }
@@ -166,15 +166,16 @@ namespace DocumentManagement.XForms.Utils.Utils
                 try
                 {
                     doc = new XmlDocument();
-                    XmlTextReader reader = new XmlTextReader(fileName);
-                    reader.XmlResolver = null;
-                    reader.Read();
-                    doc.Load(reader);
-                    reader.Close();
+                    using (XmlTextReader reader = new XmlTextReader(fileName))
+                    {
+                        reader.XmlResolver = null;
+                        reader.Read();
+                        doc.Load(reader);
+                    }
 
                     data = new byte[doc.InnerXml.Length];
 
-                    ASCIIEncoding encoding = new ASCIIEncoding();
+                    UTF8Encoding encoding = new UTF8Encoding();
 
                     data = encoding.GetBytes(doc.InnerXml);
                     ifile = CreateFile(data, fileName);
@@ -207,8 +208,7 @@ namespace DocumentManagement.XForms.Utils.Utils
             doc.XmlResolver = null;
             UTF8Encoding encoding = new UTF8Encoding();
 
-            // Template bytes are decoded as UTF-8 here, while the read methods encode them as
-            // ASCII; the two agree only for 7-bit text.
+            // Template bytes are decoded as UTF-8 here, as the read methods encode them.
             doc.LoadXml(encoding.GetString(template.Data));
             // SelectSingleNode gives null when the element is absent, and the catch then turns
             // that into a null result.
@@ -216,9 +216,7 @@ namespace DocumentManagement.XForms.Utils.Utils
             try
             {
                 byte[] data = new byte[document.OuterXml.Length];
-                ASCIIEncoding encodingAsci = new ASCIIEncoding();
-
-                data = encodingAsci.GetBytes(document.OuterXml);
+                data = encoding.GetBytes(document.OuterXml);
                 ifile = CreateFile(data, "");
                 return ifile;
                
@@ -255,16 +253,17 @@ namespace DocumentManagement.XForms.Utils.Utils
                 try
                 {
                     doc = new XmlDocument();
-                    XmlTextReader reader = new XmlTextReader(fileName);
-                    reader.XmlResolver = null;
-                    reader.Read();
-                    doc.Load(reader);
-                    reader.Close();
+                    using (XmlTextReader reader = new XmlTextReader(fileName))
+                    {
+                        reader.XmlResolver = null;
+                        reader.Read();
+                        doc.Load(reader);
+                    }
                     XmlDocument temp = new XmlDocument();
 
                     data = new byte[doc.InnerXml.Length];
 
-                    ASCIIEncoding encoding = new ASCIIEncoding();
+                    UTF8Encoding encoding = new UTF8Encoding();
 
                     data = encoding.GetBytes(doc.InnerXml);
                     iTemplate = CreateTemplate(data, fileName);
@@ -296,16 +295,17 @@ namespace DocumentManagement.XForms.Utils.Utils
                 try
                 {
                     doc = new XmlDocument();
-                    XmlTextReader reader = new XmlTextReader(pathTemplate);
-                    reader.XmlResolver = null;
-                    reader.Read();
-                    doc.Load(reader);
-                    reader.Close();
+                    using (XmlTextReader reader = new XmlTextReader(pathTemplate))
+                    {
+                        reader.XmlResolver = null;
+                        reader.Read();
+                        doc.Load(reader);
+                    }
                     XmlDocument temp = new XmlDocument();
 
                     data = new byte[doc.InnerXml.Length];
 
-                    ASCIIEncoding encoding = new ASCIIEncoding();
+                    UTF8Encoding encoding = new UTF8Encoding();
 
                     data = encoding.GetBytes(doc.InnerXml);
                     iTemplate = CreateTemplate(data, pathTemplate);
@@ -328,8 +328,7 @@ namespace DocumentManagement.XForms.Utils.Utils
         #region ReadPatient
 
         /// <summary>
-        /// The reader is left open after loading, so the file handle stays held until the reader is
-        /// collected.
+        /// The reader is closed once the file is loaded or fails to load.
         /// </summary>
         private static XmlDocument ReadPatientFromFile(string strFile)
         {
@@ -337,11 +336,13 @@ namespace DocumentManagement.XForms.Utils.Utils
             {
                 XmlDocument xd = new XmlDocument();
 
-                XmlTextReader reader = new XmlTextReader(strFile);
-                reader.XmlResolver = null;
-                reader.Read();
+                using (XmlTextReader reader = new XmlTextReader(strFile))
+                {
+                    reader.XmlResolver = null;
+                    reader.Read();
 
-                xd.Load(reader);
+                    xd.Load(reader);
+                }
 
                 return xd;
             }

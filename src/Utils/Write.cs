@@ -33,9 +33,10 @@ namespace DocumentManagement.XForms.Utils.Utils
                 {
                     // StreamWriter writes UTF-8 without a byte order mark and overwrites any file
                     // already there.
-                    System.IO.StreamWriter sw = new System.IO.StreamWriter(fileName);
-                    sw.Write(content);
-                    sw.Close();
+                    using (System.IO.StreamWriter sw = new System.IO.StreamWriter(fileName))
+                    {
+                        sw.Write(content);
+                    }
                 }
                 catch (Exception exp)
                 {
