@@ -25,8 +25,8 @@ namespace DocumentManagement.XForms.Utils.Util
             ADT.Encounter encounter = new ADT.Encounter();
             encounter = _context.Encounter;
 
-            ADT.Encounter epidsodeOfcare = new ADT.Encounter();
-            epidsodeOfcare = _context.EpisodeOfCare;
+            ADT.Encounter episodeOfCare = new ADT.Encounter();
+            episodeOfCare = _context.EpisodeOfCare;
 
             #region encounter
             try
@@ -78,40 +78,40 @@ namespace DocumentManagement.XForms.Utils.Util
             {
                 MessageBox.Show("Eroare la setare Encounter; " + exp.Message.ToString());
             }
-            #region epidsodeOfcare
+            #region episodeOfCare
             try
             {
                 patient.EpisodeOfCare = new PatientEpisodeOfCare();
-                if (epidsodeOfcare == null)
+                if (episodeOfCare == null)
                 {
                     // Without an episode of care the encounter is used as the patient source
                     // below, and the episode fields stay null.
-                    epidsodeOfcare = encounter;
+                    episodeOfCare = encounter;
                 }
                 else
                 {                  
                     #region EpisodeID
-                    if (epidsodeOfcare.id.Count > 0)
+                    if (episodeOfCare.id.Count > 0)
                     {
-                        patient.EpisodeOfCare.EpisodeID = new II[epidsodeOfcare.id.Count];
-                        for (int i = 0; i < epidsodeOfcare.id.Count; i++)
+                        patient.EpisodeOfCare.EpisodeID = new II[episodeOfCare.id.Count];
+                        for (int i = 0; i < episodeOfCare.id.Count; i++)
                         {
                             patient.EpisodeOfCare.EpisodeID[i] = new II();
-                            patient.EpisodeOfCare.EpisodeID[i].root = epidsodeOfcare.id[i].root;
-                            patient.EpisodeOfCare.EpisodeID[i].extension = epidsodeOfcare.id[i].extension;
+                            patient.EpisodeOfCare.EpisodeID[i].root = episodeOfCare.id[i].root;
+                            patient.EpisodeOfCare.EpisodeID[i].extension = episodeOfCare.id[i].extension;
                         }
                     }
                         #endregion EpisodeID
                     
                     #region DepartmentID & DepartmentName
                     patient.EpisodeOfCare.DepartmentID = new II();
-                    patient.EpisodeOfCare.DepartmentID.root = epidsodeOfcare.responsibleParty[0].assignedOrganization.Item.organizationContains[0].partOrganization.id[0].root;
-                    patient.EpisodeOfCare.DepartmentID.extension = epidsodeOfcare.responsibleParty[0].assignedOrganization.Item.organizationContains[0].partOrganization.id[0].extension;
-                    patient.EpisodeOfCare.DepartmentName = epidsodeOfcare.responsibleParty[0].assignedOrganization.Item.organizationContains[0].partOrganization.name[0].organizationName;
+                    patient.EpisodeOfCare.DepartmentID.root = episodeOfCare.responsibleParty[0].assignedOrganization.Item.organizationContains[0].partOrganization.id[0].root;
+                    patient.EpisodeOfCare.DepartmentID.extension = episodeOfCare.responsibleParty[0].assignedOrganization.Item.organizationContains[0].partOrganization.id[0].extension;
+                    patient.EpisodeOfCare.DepartmentName = episodeOfCare.responsibleParty[0].assignedOrganization.Item.organizationContains[0].partOrganization.name[0].organizationName;
                     #endregion DepartmentID & DepartmentName
                     
                     #region CreationDate
-                    patient.EpisodeOfCare.CreationData = epidsodeOfcare.CreationDate.dateTimeValue.Value;
+                    patient.EpisodeOfCare.CreationData = episodeOfCare.CreationDate.dateTimeValue.Value;
                     #endregion CreationDate
                 }
             }
@@ -119,7 +119,7 @@ namespace DocumentManagement.XForms.Utils.Util
             {
                 MessageBox.Show("Eroare la setare EpisodeOfCare; " + exp.Message.ToString());
             }
-            #endregion epidsodeOfcare
+            #endregion episodeOfCare
 
             #region patient
             try
@@ -143,25 +143,25 @@ namespace DocumentManagement.XForms.Utils.Util
 
                 // Only the first address supplies the country and the town; the second and third
                 // supply only their text lines.
-                if(epidsodeOfcare.subject.patient.addr != null && epidsodeOfcare.subject.patient.addr.Count  > 0)
+                if(episodeOfCare.subject.patient.addr != null && episodeOfCare.subject.patient.addr.Count  > 0)
                 {
                     
 
-                    patient.PatientInfo.Adress1 = epidsodeOfcare.subject.patient.addr[0] == null ? "" : epidsodeOfcare.subject.patient.addr[0].text;
-                    patient.PatientInfo.Adress2 = epidsodeOfcare.subject.patient.addr.Count < 2 ? "" : epidsodeOfcare.subject.patient.addr[1].text;
-                    patient.PatientInfo.Adress3 = epidsodeOfcare.subject.patient.addr.Count < 3 ? "" : epidsodeOfcare.subject.patient.addr[2].text;
-                    if(epidsodeOfcare.subject.patient.addr[0] != null && epidsodeOfcare.subject.patient.addr[0].country != null)
+                    patient.PatientInfo.Adress1 = episodeOfCare.subject.patient.addr[0] == null ? "" : episodeOfCare.subject.patient.addr[0].text;
+                    patient.PatientInfo.Adress2 = episodeOfCare.subject.patient.addr.Count < 2 ? "" : episodeOfCare.subject.patient.addr[1].text;
+                    patient.PatientInfo.Adress3 = episodeOfCare.subject.patient.addr.Count < 3 ? "" : episodeOfCare.subject.patient.addr[2].text;
+                    if(episodeOfCare.subject.patient.addr[0] != null && episodeOfCare.subject.patient.addr[0].country != null)
                     {
-                        patient.PatientInfo.Country.name = epidsodeOfcare.subject.patient.addr[0].country.ToString();
+                        patient.PatientInfo.Country.name = episodeOfCare.subject.patient.addr[0].country.ToString();
                     }
-                    if (epidsodeOfcare.subject.patient.addr[0] != null && epidsodeOfcare.subject.patient.addr[0].city != null)
+                    if (episodeOfCare.subject.patient.addr[0] != null && episodeOfCare.subject.patient.addr[0].city != null)
                     {
-                        patient.PatientInfo.Town.name = epidsodeOfcare.subject.patient.addr[0].city.ToString();
+                        patient.PatientInfo.Town.name = episodeOfCare.subject.patient.addr[0].city.ToString();
                     }
                     
                 }
                 cMET.Person person = new MinoTia.HL7.CMET.Person();
-                person = epidsodeOfcare.subject.patient.Item;
+                person = episodeOfCare.subject.patient.Item;
                 patient.PatientInfo.FamilyName = person.name[0].familyName;
                 patient.PatientInfo.GivenName = person.name[0].givenName;
                 patient.PatientInfo.Gender.name = person.administrativeGenderCode.displayName;

@@ -33,7 +33,7 @@ namespace DocumentManagement.XForms.Utils.Utils
             set { patientModel = value; }
         }
 
-        #region ReadFaFileInBytes
+        #region ReadFileInBytes
 
         /// <summary> 
         /// read the Xml Proform 
@@ -226,7 +226,7 @@ namespace DocumentManagement.XForms.Utils.Utils
                 return null;
             }
         }
-        #endregion ReadIFileFromITemplate
+        #endregion ReadIFileFormITemplate
 
         #region ReadFileInITemplate
         /// <summary>
@@ -398,7 +398,7 @@ namespace DocumentManagement.XForms.Utils.Utils
             writer.Formatting = System.Xml.Formatting.Indented;
             writer.IndentChar = ' ';
             writer.Indentation = 5;
-            Exception exep = null;
+            Exception exception = null;
             try
             {
                 serializer.Serialize(writer, o);
@@ -413,15 +413,15 @@ namespace DocumentManagement.XForms.Utils.Utils
             }
             catch (Exception exp)
             {
-                exep = exp;
+                exception = exp;
             }
             finally
             {
                 writer.Close();
                 ms.Close();
                 // Rethrowing here resets the stack trace to this line.
-                if (exep != null)
-                    throw exep;
+                if (exception != null)
+                    throw exception;
 
             }
             return null;
