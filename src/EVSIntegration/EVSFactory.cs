@@ -28,7 +28,6 @@ namespace DocumentManagement.XForms.Utils.EVSIntegration
         /// </summary>
         static EVSFactory()
         {
-            Uri uri = new Uri(Assembly.GetExecutingAssembly().CodeBase);
             string path = Path.GetDirectoryName(Application.ExecutablePath);
             string fileName = Path.Combine(path, Util.GetEVSFileName());
             Assembly assembly = Assembly.LoadFrom(fileName);

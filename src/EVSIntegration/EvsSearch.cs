@@ -117,9 +117,7 @@ namespace DocumentManagement.XForms.Utils.EVSIntegration
 
                 // returneaza lista
                 byte[] pIterator = null;
-                List<CD> concepts = null;
-
-                concepts = codeSys.GetAllCodesPaged(param, ref pIterator);
+                List<CD> concepts = codeSys.GetAllCodesPaged(param, ref pIterator);
                 while (pIterator != null && pIterator.Length > 0)
                 {
                     // Later pages are requested 200 at a time.

@@ -22,11 +22,9 @@ namespace DocumentManagement.XForms.Utils.Util
             }
 
             // case: Encounter
-            ADT.Encounter encounter = new ADT.Encounter();
-            encounter = _context.Encounter;
+            ADT.Encounter encounter = _context.Encounter;
 
-            ADT.Encounter episodeOfCare = new ADT.Encounter();
-            episodeOfCare = _context.EpisodeOfCare;
+            ADT.Encounter episodeOfCare = _context.EpisodeOfCare;
 
             #region encounter
             try
@@ -76,7 +74,7 @@ namespace DocumentManagement.XForms.Utils.Util
             }
             catch (Exception exp)
             {
-                MessageBox.Show("Eroare la setare Encounter; " + exp.Message.ToString());
+                MessageBox.Show("Eroare la setare Encounter; " + exp.Message);
             }
             #region episodeOfCare
             try
@@ -117,7 +115,7 @@ namespace DocumentManagement.XForms.Utils.Util
             }
             catch (Exception exp)
             {
-                MessageBox.Show("Eroare la setare EpisodeOfCare; " + exp.Message.ToString());
+                MessageBox.Show("Eroare la setare EpisodeOfCare; " + exp.Message);
             }
             #endregion episodeOfCare
 
@@ -125,8 +123,6 @@ namespace DocumentManagement.XForms.Utils.Util
             try
             {
                 patient.PatientInfo = new PatientPatientInfo();
-                patient.PatientInfo.Country = new CE();
-                patient.PatientInfo.Town = new CE();
                 patient.PatientInfo.Gender = new CE();
                 patient.PatientInfo.Adress1 = "";
                 patient.PatientInfo.Adress2 = "";
@@ -160,8 +156,7 @@ namespace DocumentManagement.XForms.Utils.Util
                     }
                     
                 }
-                cMET.Person person = new MinoTia.HL7.CMET.Person();
-                person = episodeOfCare.subject.patient.Item;
+                cMET.Person person = episodeOfCare.subject.patient.Item;
                 patient.PatientInfo.FamilyName = person.name[0].familyName;
                 patient.PatientInfo.GivenName = person.name[0].givenName;
                 patient.PatientInfo.Gender.name = person.administrativeGenderCode.displayName;
@@ -176,7 +171,7 @@ namespace DocumentManagement.XForms.Utils.Util
             }
             catch (Exception exp)
             {
-                MessageBox.Show("Eroare la setare PatientInfo; " + exp.Message.ToString());
+                MessageBox.Show("Eroare la setare PatientInfo; " + exp.Message);
             }
             #endregion patient
 
@@ -200,7 +195,7 @@ namespace DocumentManagement.XForms.Utils.Util
             }
             catch (Exception exp)
             {
-                MessageBox.Show("Eroare la setare Allergies; " + exp.Message.ToString());
+                MessageBox.Show("Eroare la setare Allergies; " + exp.Message);
             }
             #endregion Allergies
 

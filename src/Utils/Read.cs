@@ -68,13 +68,9 @@ namespace DocumentManagement.XForms.Utils.Utils
                         doc.Load(reader);
                     }
 
-                    // This buffer is replaced by GetBytes below; its size only matches when every
-                    // character is a single byte.
-                    byte[] data = new byte[doc.InnerXml.Length];
-
                     UTF8Encoding encoding = new UTF8Encoding();
 
-                    data = encoding.GetBytes(doc.InnerXml);
+                    byte[] data = encoding.GetBytes(doc.InnerXml);
                     return data;
                 }
                 catch
@@ -149,7 +145,7 @@ namespace DocumentManagement.XForms.Utils.Utils
         {
             string fileName = null;
             XmlDocument doc;
-            IFile ifile = new MinoTia.DocumentManagement.File();
+            IFile ifile;
             byte[] data;
             OpenFileDialog dlg = new OpenFileDialog();
             dlg.DefaultExt = "xml";
@@ -172,8 +168,6 @@ namespace DocumentManagement.XForms.Utils.Utils
                         reader.Read();
                         doc.Load(reader);
                     }
-
-                    data = new byte[doc.InnerXml.Length];
 
                     UTF8Encoding encoding = new UTF8Encoding();
 
@@ -201,7 +195,7 @@ namespace DocumentManagement.XForms.Utils.Utils
         /// </summary>
         public static IFile ReadIFileFormITemplate(IFile template)
         {
-            IFile ifile = new MinoTia.DocumentManagement.File();
+            IFile ifile;
       
 
             XmlDocument doc = new XmlDocument();
@@ -215,8 +209,7 @@ namespace DocumentManagement.XForms.Utils.Utils
             XmlNode document = doc.SelectSingleNode("/proforma/document");
             try
             {
-                byte[] data = new byte[document.OuterXml.Length];
-                data = encoding.GetBytes(document.OuterXml);
+                byte[] data = encoding.GetBytes(document.OuterXml);
                 ifile = CreateFile(data, "");
                 return ifile;
                
@@ -236,7 +229,7 @@ namespace DocumentManagement.XForms.Utils.Utils
         {
             string fileName = null;
             XmlDocument doc;
-            ITemplate iTemplate = new Template();
+            ITemplate iTemplate;
             byte[] data;
             OpenFileDialog dlg = new OpenFileDialog();
             dlg.DefaultExt = "xml";
@@ -259,9 +252,6 @@ namespace DocumentManagement.XForms.Utils.Utils
                         reader.Read();
                         doc.Load(reader);
                     }
-                    XmlDocument temp = new XmlDocument();
-
-                    data = new byte[doc.InnerXml.Length];
 
                     UTF8Encoding encoding = new UTF8Encoding();
 
@@ -287,7 +277,7 @@ namespace DocumentManagement.XForms.Utils.Utils
         public static ITemplate ReadInITemplate(string pathTemplate)
         {
             XmlDocument doc;
-            ITemplate iTemplate = new Template();
+            ITemplate iTemplate;
             byte[] data;
 
             if (pathTemplate != null)
@@ -301,9 +291,6 @@ namespace DocumentManagement.XForms.Utils.Utils
                         reader.Read();
                         doc.Load(reader);
                     }
-                    XmlDocument temp = new XmlDocument();
-
-                    data = new byte[doc.InnerXml.Length];
 
                     UTF8Encoding encoding = new UTF8Encoding();
 
@@ -359,7 +346,7 @@ namespace DocumentManagement.XForms.Utils.Utils
         /// </summary>
         public static PatientInfoModel ReadPatientModelFormITemplate(IFile file)
         {
-            PatientInfoModel info = new PatientInfoModel();
+            PatientInfoModel info;
             System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(PatientInfoModel));
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
